@@ -266,9 +266,9 @@ public class GameController : MonoBehaviour {
 						}
 					}
 
-					// Levels in the None state are drawn as boxes, not buttons, so they cannot be
+					// Levels in the Locked state are drawn as boxes, not buttons, so they cannot be
 					// selected.
-					if(lvls.levels[idx + start * 9].levelState == LevelState.None) {
+					if(lvls.levels[idx + start * 9].levelState == LevelState.Locked) {
 
 						GUI.Box(
 							new Rect(
