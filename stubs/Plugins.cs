@@ -57,7 +57,7 @@ public static class PlayGameServices
 	public static void authenticate()
 	{
 		signedIn = true;
-		Console.Error.WriteLine("PlayGameServices: signed in");
+		Console.Error.WriteLine("PlayGameServices: authenticated");
 	}
 
 	public static void submitScore(string leaderboardId, long score)

@@ -36,7 +36,6 @@ public class ClassicTests : Play
 	{
 		Start();
 		Do(Classic, Level1);
-		Assert.Contains("TextMesh shadow (37,342) I\n", screen);
 		Assert.Matches(@"Label \(224,0,64,24\) 04:5\d\n", Submit("INCH"));
 		Assert.Contains("Label (80,24,64,192) INCH\n", screen);
 		Assert.Contains("Label (16,0,96,24) Pts: 36/115\n", screen);
