@@ -252,7 +252,8 @@ namespace UnityEngine
 
 		static void Frames(float seconds)
 		{
-			for (int i = 0; i < (int)Math.Round(seconds * 60f) && !quit; i++)
+			int frames = (int)Math.Round(seconds * 60f);
+			for (int i = 0; i < frames && !quit; i++)
 				Frame();
 		}
 

@@ -32,8 +32,7 @@ public class MenuTests : Play
 	[Fact]
 	public void ExitEndsTheLoop()
 	{
-		Directory.SetCurrentDirectory(folder);
-		Scene.Build();
+		Build();
 		StringWriter output = new StringWriter();
 		Engine.Run(new StringReader("wait 4\n" + Exit + "\nwait 1\n"), output);
 		Assert.Equal(2, Regex.Matches(output.ToString(), "^-- ", RegexOptions.Multiline).Count);

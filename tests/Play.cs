@@ -22,12 +22,18 @@ public abstract class Play
 	protected readonly StringWriter log = new StringWriter();
 	protected string screen;
 
-	/// <summary>Starts the game again in the same folder and waits past the splash.</summary>
-	protected string Start()
+	/// <summary>Starts the game again in the same folder.</summary>
+	protected void Build()
 	{
 		Directory.SetCurrentDirectory(folder);
 		Console.SetError(log);
 		Scene.Build();
+	}
+
+	/// <summary>Starts the game again and waits past the splash.</summary>
+	protected string Start()
+	{
+		Build();
 		return Do("wait 4");
 	}
 

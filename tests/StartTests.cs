@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class StartTests : Play
@@ -6,8 +5,7 @@ public class StartTests : Play
 	[Fact]
 	public void SplashWhileLoadingThenMainMenuWithoutZen()
 	{
-		System.IO.Directory.SetCurrentDirectory(folder);
-		Scene.Build();
+		Build();
 		Assert.Contains("DrawTexture (0,0,320,480) splash", Do("wait 0"));
 		Do("wait 3");
 		foreach (string button in new[] { "(80,168,160,48) Arcade", "(80,216,160,48) Classic", "(80,336,160,48) Leaderboard", "(80,384,160,48) Exit" })
