@@ -4,11 +4,6 @@ using Xunit;
 /// <summary>Arcade from the start; the words of the dealt set are the ones its level search found.</summary>
 public class ArcadeTests : Play
 {
-	static string Sorted(string letters)
-	{
-		return string.Concat(letters.OrderBy(c => c));
-	}
-
 	[Fact]
 	public void ArcadeDealsAShuffledDictionaryWordAndAnotherOnGenerate()
 	{

@@ -56,7 +56,7 @@ public class ClassicTests : Play
 		Assert.Equal(6, Regex.Matches(screen, @"TextMesh letter\d \(\d+,340\)").Count);
 		Do(Shuffle);
 		Assert.NotEqual("INCHES", Letters());
-		Assert.Equal("CEHINS", string.Concat(Letters().OrderBy(c => c)));
+		Assert.Equal("CEHINS", Sorted(Letters()));
 		Submit("INCH");
 		Assert.Contains("Searching...", Do(Hints));
 		Assert.Contains("Hints(2)", screen);

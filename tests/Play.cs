@@ -58,6 +58,12 @@ public abstract class Play
 		return string.Concat(Regex.Matches(screen, @"TextMesh letter\d \(\d+,\d+\) (\w)").Select(m => m.Groups[1].Value));
 	}
 
+	/// <summary>The letters in alphabetical order, to compare letter sets.</summary>
+	protected static string Sorted(string letters)
+	{
+		return string.Concat(letters.OrderBy(c => c));
+	}
+
 	/// <summary>The mm:ss clock in seconds.</summary>
 	protected int Clock()
 	{
