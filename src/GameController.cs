@@ -367,12 +367,11 @@ public class GameController : MonoBehaviour {
 
 				GUI.skin = menuSkin;
 
-				// Counts the full pages of 9. "Next" shows only when a partial last page exists,
-				// so with exactly 18 levels it never shows.
+				// Counts the full pages of 9. "Next" shows while levels follow the current page.
 				int arrayCount = ((lvls.levels.Length - lvls.levels.Length % 9) / 9);
 				if (arrayCount > 0) {
 
-					if (start < arrayCount && lvls.levels.Length % 9 != 0) {
+					if ((start + 1) * 9 < lvls.levels.Length) {
 
 						if (GUI.Button(new Rect(Screen.width * 0.7f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.1f), "Next", customSkin.customStyles[1])) { // next level
 							start = start + 1;
@@ -401,10 +400,10 @@ public class GameController : MonoBehaviour {
 
 				if (!Arcade)
 				{
-					if (GodMode == true)
+					if (GodMode == true && time > 0f)
 					{
-						// Zen mode pins the remaining time at 500 s, so it never drops below zero
-						// and the level never ends on time.
+						// Zen mode pins the remaining time at 500 s until every word is found, so
+						// the level never ends on time.
 						restTime = 500;
 					}
 				}	
@@ -1003,6 +1002,7 @@ public class GameController : MonoBehaviour {
 		level.Reset();
 		
 		time = level.timeInSeconds; //Get Level Time
+		startTime = Time.time;
 		
 		if (Arcade)
 		{
@@ -1221,8 +1221,7 @@ public class GameController : MonoBehaviour {
 		}
 
 		// The play timer restarts only after the fade-out ends, so the fade is not counted against
-		// the level time. Until then OnGUI keeps using the startTime set from the main menu or the
-		// previous run.
+		// the level time. Until then OnGUI uses the startTime set by InitLevel.
 		if(newState == MenuState.PlayScreen){
 			// levelFinished is cleared here, not in InitLevel, so the time-out check cannot fire
 			// again during the fade-in.
@@ -1470,9 +1469,7 @@ public class GameController : MonoBehaviour {
 			adTime = Time.time;
 		}
 
-		// GetKey fires on every frame the key is held, so each frame starts another fade
-		// coroutine.
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			NewState(MenuState.MainMenu);
 			AdMobAndroid.hideBanner(false);

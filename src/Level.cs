@@ -42,6 +42,7 @@ public class Level : MonoBehaviour {
 	private int possible5LetterWords = 0;
 	private int possible6LetterWords = 0;
 	private int tmpMaximumPoints;
+	private IEnumerator wordSearch;
 
 	[HideInInspector] public bool loading = true;
 
@@ -75,30 +76,32 @@ public class Level : MonoBehaviour {
 
 	public void GetWordCounts()
 	{
+		StopWordCounts();
 		totalWordCount 		 = 0;
 		possible3LetterWords = 0;
 		possible4LetterWords = 0;
 		possible5LetterWords = 0;
 		possible6LetterWords = 0;
 		tmpMaximumPoints     = 0;
-		StartCoroutine(FindPossibleWordCount(letters));
+		wordSearch = FindPossibleWordCount(letters);
+		StartCoroutine(wordSearch);
 	}
 
 	public void RefreshWordCounts()
 	{
+		StopWordCounts();
 		possible3LetterWords = 0;
 		possible4LetterWords = 0;
 		possible5LetterWords = 0;
 		possible6LetterWords = 0;
 		tmpMaximumPoints     = 0;
-		StartCoroutine(FindPossibleWordCount(letters));
+		wordSearch = FindPossibleWordCount(letters);
+		StartCoroutine(wordSearch);
 	}
 
 	public void StopWordCounts()
 	{
-		// A fresh enumerator is passed here, not the running one, so this call does not halt the
-		// search started by GetWordCounts.
-		StopCoroutine(FindPossibleWordCount(letters));
+		StopCoroutine(wordSearch);
 	}
 
 	public int GetPointsRequiredForGold()
@@ -125,8 +128,9 @@ public class Level : MonoBehaviour {
 
 		int foundWordCount = 0;
 		string[] words = WordLibrary.library;
-		// Hints is static and cleared here, so only the most recent search's words remain.
-		Level.Hints.Clear();
+		// Hints is static and replaced here, so only the most recent search's words remain.
+		List<string> hints = new List<string>();
+		Level.Hints = hints;
 
 		foreach (string word in words)
 		{
@@ -174,7 +178,7 @@ public class Level : MonoBehaviour {
 					// Score is letter sum times length: CAT is (3+1+1)*3 = 15.
 					pointsWorth = pointsWorth * word.Length;
 					Debug.Log("Found " + totalWordCount+ " " + foundWordCount + " " + word.ToString() + " " + letters);
-					Level.Hints.Add(word);
+					hints.Add(word);
 
 				}
 

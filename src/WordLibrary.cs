@@ -20,9 +20,8 @@ public class WordLibrary : MonoBehaviour {
 
 	IEnumerator populateLibrary ()
 	{
-		// Only '\n' is split, so lines ending in "\r\n" keep the '\r' and fail letter parsing and
-		// length checks.
-		library = text.text.Split('\n');
+		// Carriage returns are dropped, so lines ending in "\r\n" split as those ending in '\n'.
+		library = text.text.Replace("\r", string.Empty).Split('\n');
 		isLoadingLibrary = false;
 		yield return 0;
 	}
@@ -32,7 +31,7 @@ public class WordLibrary : MonoBehaviour {
 		List<string> library6er = new List<string> ();
 		// Also fills library and clears the flag, so the library is ready whichever coroutine runs
 		// first.
-		library = text.text.Split ('\n');
+		library = text.text.Replace ("\r", string.Empty).Split ('\n');
 		isLoadingLibrary = false;
 		foreach (string word in library) {
 			if (word.Length == 6) {

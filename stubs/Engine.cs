@@ -64,7 +64,7 @@ namespace UnityEngine
 		public static int touchCount { get { return 0; } }
 
 		public static bool GetMouseButtonDown(int button) { return tapped && button == 0; }
-		public static bool GetKey(KeyCode key) { return escape && key == KeyCode.Escape; }
+		public static bool GetKeyDown(KeyCode key) { return escape && key == KeyCode.Escape; }
 	}
 
 	public enum ScaleMode { StretchToFill }

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Level select, classic play, level end and Zen, played from the start. Level 1 is INCHES.</summary>
@@ -29,6 +30,11 @@ public class ClassicTests : Play
 		Do(Prev);
 		Assert.Contains("Label (16,101,96,96) 19\n", screen);
 		Assert.Contains("Arcade", Do(Back));
+		Build();
+		Levels levels = GameObject.Find("Levels").GetComponent<Levels>();
+		levels.levels = levels.levels.Take(18).ToArray();
+		Assert.Contains("Label (208,293,96,96) 18\n", Do("wait 4", Classic, Next));
+		Assert.DoesNotContain("Next", screen);
 	}
 
 	[Fact]
@@ -78,6 +84,7 @@ public class ClassicTests : Play
 		Assert.Contains("Box (112,72,96,96) locked", screen);
 		Start();
 		Assert.Contains("Label (16,144,96,96) 36\n", Do(Classic));
+		Assert.Contains("Pts: 0/115", Do("wait 301", Level1));
 	}
 
 	[Fact]
