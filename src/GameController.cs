@@ -314,7 +314,7 @@ public class GameController : MonoBehaviour {
 							bool isSignedIn = PlayGameServices.isSignedIn();
 							if (isSignedIn)
 							{
-								PlayGameServices.submitScore("YOUR_LEVEL_LEADERBOARD_ID", (long)levelNumber);
+								PlayGameServices.submitScore("YOUR_LEVEL_LEADERBOARD_ID", levelNumber);
 							}
 							
 							filter.Clear();
@@ -736,7 +736,7 @@ public class GameController : MonoBehaviour {
 								bool isSignedIn = PlayGameServices.isSignedIn();
 								if (isSignedIn)
 								{
-									PlayGameServices.submitScore("YOUR_ARCADE_LEADERBOARD_ID", (long)BestScore);
+									PlayGameServices.submitScore("YOUR_ARCADE_LEADERBOARD_ID", BestScore);
 								}
 							}
 
@@ -895,7 +895,7 @@ public class GameController : MonoBehaviour {
 				}
 			}
 
-			((Level)GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>()).UpdateLevelPoints(ptsForCalc);
+			GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>().UpdateLevelPoints(ptsForCalc);
 		}
 		else
 		{
@@ -934,10 +934,10 @@ public class GameController : MonoBehaviour {
 
 	void Shuffle() {
 		
-		Level level = (Level)GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
+		Level level = GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
 			if (Arcade)
 			{
-				level = (Level) GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
+				level = GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
 			}
 		
 		StartCoroutine(ResetLetters());
@@ -951,7 +951,7 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	void RandomShuffle() {
 		
-		Level level = (Level)GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
+		Level level = GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
 
 		foundWords = 0;
 		hintLetters = string.Empty;
@@ -998,7 +998,7 @@ public class GameController : MonoBehaviour {
 
 		// The numbered level object is "Level" followed by selectedLevel + 1, so index 0 maps to
 		// "Level1".
-		Level level = (Level)GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
+		Level level = GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
 		level.Reset();
 		
 		time = level.timeInSeconds; //Get Level Time
@@ -1034,10 +1034,10 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	IEnumerator SetupLevel() {
 
-		Level level = (Level)GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
+		Level level = GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
 			if (Arcade)
 			{
-				level = (Level) GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
+				level = GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
 			}
 		
 		tempPositions = new Vector3[6];
@@ -1057,7 +1057,7 @@ public class GameController : MonoBehaviour {
 
 	IEnumerator SetupLevelArcade() {
 
-		Level level = (Level)GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
+		Level level = GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
 			
 		tempPositions = new Vector3[6];
 		targetLetters = string.Empty;
@@ -1086,10 +1086,10 @@ public class GameController : MonoBehaviour {
 
 			hintLetters = "Searching...";
 
-			Level level = (Level) GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
+			Level level = GameObject.Find("Levels").transform.FindChild("Level" + (selectedLevel + 1)).GetComponent<Level>();
 			if (Arcade)
 			{
-				level = (Level) GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
+				level = GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
 			}
 			level.RefreshWordCounts();
 
@@ -1169,7 +1169,7 @@ public class GameController : MonoBehaviour {
 
 	IEnumerator SetupLevelcalc() {
 
-		Level level = (Level)GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
+		Level level = GameObject.Find("Levels").transform.FindChild("LevelHidden").GetComponent<Level>();
 			
 		
 		tempPositions = new Vector3[6];
@@ -1404,7 +1404,7 @@ public class GameController : MonoBehaviour {
 		// Waits until every Level object has finished counting its words before the main menu
 		// opens.
 		foreach(Level lvl in GameObject.FindObjectsOfType(typeof(Level))){ // For each Level object
-			while(((Level)lvl).loading){ // While the level objects are still retrieving the amount of possible words
+			while(lvl.loading){ // While the level objects are still retrieving the amount of possible words
 				yield return null; // Keep waiting
 			}
 
@@ -1431,7 +1431,7 @@ public class GameController : MonoBehaviour {
 			bool isSignedIn = PlayGameServices.isSignedIn();
 			if (isSignedIn)
 			{
-				PlayGameServices.submitScore("YOUR_ARCADE_LEADERBOARD_ID", (long)BestScore);
+				PlayGameServices.submitScore("YOUR_ARCADE_LEADERBOARD_ID", BestScore);
 			}
 
 			StartCoroutine(ResetLetters());
