@@ -198,8 +198,7 @@ public class GameController : MonoBehaviour {
 				} 
 				if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.7f, Screen.width * 0.5f, Screen.height * 0.1f), "Leaderboard", customSkin.customStyles[1]))
 				{ // Show leaderboards, or sign in first, if Leaderboard button is pressed
-					bool isSignedIn = PlayGameServices.isSignedIn();
-					if (isSignedIn)
+					if (PlayGameServices.isSignedIn())
 					{
 						PlayGameServices.showLeaderboards();
 					}
@@ -311,8 +310,7 @@ public class GameController : MonoBehaviour {
 
 							EasyAnalytics.Instance.sendView("Level " + (levelNumber));
 							
-							bool isSignedIn = PlayGameServices.isSignedIn();
-							if (isSignedIn)
+							if (PlayGameServices.isSignedIn())
 							{
 								PlayGameServices.submitScore("YOUR_LEVEL_LEADERBOARD_ID", levelNumber);
 							}
@@ -448,8 +446,7 @@ public class GameController : MonoBehaviour {
 					}
 					GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 					
-					int points = lvls.levels[selectedLevel].GetCurrentPoints();
-					if (points >= ptsForBronze)
+					if (lvls.levels[selectedLevel].GetCurrentPoints() >= ptsForBronze)
 					{	
 						GUI.color = Color.green;
 					}
@@ -733,8 +730,7 @@ public class GameController : MonoBehaviour {
 								BestScore = ArcadefoundWords;
 								PlayerPrefs.SetInt("high", BestScore);
 
-								bool isSignedIn = PlayGameServices.isSignedIn();
-								if (isSignedIn)
+								if (PlayGameServices.isSignedIn())
 								{
 									PlayGameServices.submitScore("YOUR_ARCADE_LEADERBOARD_ID", BestScore);
 								}
@@ -795,9 +791,7 @@ public class GameController : MonoBehaviour {
 
 	void SubmitWord() {
 
-		bool WordIsInLibrary = WordLibrary.library.Contains(targetLetters);
-
-		if (WordIsInLibrary)
+		if (WordLibrary.library.Contains(targetLetters))
 		{
 			int ptsForCalc = 0;
 			hintLetters = string.Empty;
@@ -1106,10 +1100,9 @@ public class GameController : MonoBehaviour {
 		foreach (string item in words){
 
 			if(!foundWordsList.Contains(item)){
-				char[] hints = item.ToCharArray();
 				// RemoveInbetweenHints runs up to its first yield right away, so each masked word
 				// is added to filter before the count is checked below.
-				StartCoroutine(RemoveInbetweenHints(hints));
+				StartCoroutine(RemoveInbetweenHints(item.ToCharArray()));
 			}
 		}
 
@@ -1155,9 +1148,7 @@ public class GameController : MonoBehaviour {
 			hints[i] = '*';
 		}
 
-		string ready = new string(hints);
-
-		filter.Add(ready);
+		filter.Add(new string(hints));
 
 		yield return filter;
 	}
@@ -1182,8 +1173,7 @@ public class GameController : MonoBehaviour {
 			yield return null;
 		}
 
-		int z = level.GetTotalWordCount();
-		Arcadetotal = Arcadetotal + z;
+		Arcadetotal = Arcadetotal + level.GetTotalWordCount();
 
 		yield return 0;
 	}	
@@ -1383,9 +1373,7 @@ public class GameController : MonoBehaviour {
 		
 		yield return new WaitForSeconds(3.0f);
 
-		bool isReady = AdMobAndroid.isInterstitalReady();
-
-		if (isReady)
+		if (AdMobAndroid.isInterstitalReady())
 		{	
 			AdMobAndroid.displayInterstital();
 		}
@@ -1428,8 +1416,7 @@ public class GameController : MonoBehaviour {
 				
 			filter.Clear();
 
-			bool isSignedIn = PlayGameServices.isSignedIn();
-			if (isSignedIn)
+			if (PlayGameServices.isSignedIn())
 			{
 				PlayGameServices.submitScore("YOUR_ARCADE_LEADERBOARD_ID", BestScore);
 			}

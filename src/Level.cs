@@ -145,8 +145,7 @@ public class Level : MonoBehaviour {
 				{
 					// A word is valid only if no letter appears in it more often than in the
 					// level's letters.
-					int currentCount=word.Count(p => p == c);
-					if(currentCount <= letters.Count(p => p == c))
+					if(word.Count(p => p == c) <= letters.Count(p => p == c))
 					{
 						validWord = true;
 					}
