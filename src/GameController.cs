@@ -66,7 +66,7 @@ public class GameController : MonoBehaviour {
 	float startTime;
 	float adTime;
 	float restTime;
-	float timeLeft;
+	float elapsedTime;
 	public bool GodMode;
 	public static MenuState menuState = MenuState.Loading;
 	
@@ -92,8 +92,8 @@ public class GameController : MonoBehaviour {
 
 	int Hintsallowed;
 
-	int number;
-	int bestnumber;
+	int foundPercent;
+	int percentSum;
 	int percentcounter;
 	int percent;
 	
@@ -391,10 +391,10 @@ public class GameController : MonoBehaviour {
 			}
 			case MenuState.PlayScreen: // if menu state set to PlayScreen
 			{	
-				// timeLeft is really elapsed time, and restTime is what remains. For example, time
+				// restTime is what remains of the level time after elapsedTime. For example, time
 				// 120 and 45 s elapsed leave restTime 75, shown as "01:15".
-				timeLeft = Time.time - startTime;
-				restTime = time - timeLeft;
+				elapsedTime = Time.time - startTime;
+				restTime = time - elapsedTime;
 
 				if (!Arcade)
 				{
@@ -442,7 +442,7 @@ public class GameController : MonoBehaviour {
 					{
 						// Integer percent of words found, computed only when the total is nonzero
 						// to avoid dividing by zero. For example, 7 of 20 gives 35.
-						number = (int)(((float)foundWords / (float)lvls.levels[selectedLevel].GetTotalWordCount()) * 100);
+						foundPercent = (int)(((float)foundWords / (float)lvls.levels[selectedLevel].GetTotalWordCount()) * 100);
 					}
 					GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 					
@@ -455,7 +455,7 @@ public class GameController : MonoBehaviour {
 					GUI.color = Color.white;
 					GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 					
-					GUI.Label(new Rect(Screen.width * 0.3f, 0f, Screen.width * 0.3f, Screen.height * 0.05f), "" + number + "%" + "  " + foundWords + "/" + lvls.levels[selectedLevel].GetTotalWordCount().ToString());
+					GUI.Label(new Rect(Screen.width * 0.3f, 0f, Screen.width * 0.3f, Screen.height * 0.05f), "" + foundPercent + "%" + "  " + foundWords + "/" + lvls.levels[selectedLevel].GetTotalWordCount().ToString());
 					GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 					GUI.skin.label.alignment = TextAnchor.MiddleRight;
 					
@@ -480,15 +480,15 @@ public class GameController : MonoBehaviour {
 				{	
 					if (lvls.arcades.GetTotalWordCount() != 0)
 					{	
-						number = (int)(((float)foundWords / (float)lvls.arcades.GetTotalWordCount()) * 100);
+						foundPercent = (int)(((float)foundWords / (float)lvls.arcades.GetTotalWordCount()) * 100);
 					}	
-					if (bestnumber != 0)
+					if (percentSum != 0)
 					{	
 						// Average of the per-letter-set percentages collected by RandomShuffle,
-						// using integer division. For example, bestnumber 150 over 3 sets gives
-						// 50. percentcounter is always at least 1 by the time bestnumber is
+						// using integer division. For example, percentSum 150 over 3 sets gives
+						// 50. percentcounter is always at least 1 by the time percentSum is
 						// nonzero, because both grow in the same call.
-						percent = bestnumber/percentcounter;
+						percent = percentSum/percentcounter;
 					}	
 					
 					GUI.skin.label.alignment = TextAnchor.MiddleLeft;
@@ -716,7 +716,7 @@ public class GameController : MonoBehaviour {
 						{
 							textMesh.text = "Words: " + ArcadefoundWords;
 						} else if(textMesh.name == "highscoreText"){
-							textMesh.text = "Percent: " + number + "%";
+							textMesh.text = "Percent: " + foundPercent + "%";
 						} else if(textMesh.name == "wordsFoundText"){
 
 							// The best score is saved and submitted only when it is beaten.
@@ -941,7 +941,7 @@ public class GameController : MonoBehaviour {
 
 	/// <summary>
 	/// Starts a new arcade letter set. Before foundWords is cleared, the current set's percentage
-	/// is banked into bestnumber and percentcounter for the average shown on the play screen.
+	/// is banked into percentSum and percentcounter for the average shown on the play screen.
 	/// </summary>
 	void RandomShuffle() {
 		
@@ -949,7 +949,7 @@ public class GameController : MonoBehaviour {
 
 		foundWords = 0;
 		hintLetters = string.Empty;
-		bestnumber = bestnumber + number;
+		percentSum = percentSum + foundPercent;
 		percentcounter++;
 
 		StartCoroutine(ResetLetters());
